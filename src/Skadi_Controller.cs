@@ -250,7 +250,7 @@ public class Skadi_Controller : MonoBehaviour
         AnimationPlaying = true;
 
         // Roll direction follows the current horizontal velocity. Standing still falls back to the
-        // rotation's y component. Vertical velocity is zeroed for the roll.
+        // facing. Vertical velocity is zeroed for the roll.
         if (Mathf.Abs(PlayerRigibody.velocity.x) > Mathf.Epsilon)
         {
             if (PlayerRigibody.velocity.x > 0)
@@ -267,12 +267,12 @@ public class Skadi_Controller : MonoBehaviour
         }
         else
         {
-            if(transform.localRotation.y >=0)
+            if(transform.right.x >=0)
             {
                 Vector2 PlayerVelocity = new Vector2(1 * rollLength, 0);
                 PlayerRigibody.velocity = PlayerVelocity;
             }
-            if (transform.localRotation.y < 0)
+            if (transform.right.x < 0)
             {
                 Vector2 PlayerVelocity = new Vector2(-1 * rollLength, 0);
                 PlayerRigibody.velocity = PlayerVelocity;
