@@ -185,8 +185,7 @@ public class GameSceneTests
     {
         Hero("ChoicAmiya");
         EnemyEgg egg = Get<EnemyEgg>("Egg");
-        egg.transform.position = egg.movePso.position;
-        Vector3 reached = egg.movePso.position;
+        Vector3 reached = egg.movePso.position = egg.transform.position = new Vector3(8, 0, 0);
         Do("wait 0.04");
         Assert.Equal("idle", Anim("Egg"));
         Do("wait 1.5");
@@ -197,6 +196,13 @@ public class GameSceneTests
         Do("wait 0.2");
         Assert.True(egg.movePso.position.x < egg.transform.position.x);
         Assert.True(egg.transform.right.x < 0);
+        // WallFresh resets the wall's collider, so an egg still against it turns again.
+        egg.speed = 0;
+        egg.transform.position = new Vector3(11.8f, 0, 0);
+        Do("wait 0.02");
+        egg.movePso.position = new Vector3(12, 0, 0);
+        Do("wait 0.02");
+        Assert.NotEqual(12, egg.movePso.position.x);
     }
 
     [Fact]
