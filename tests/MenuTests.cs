@@ -9,7 +9,7 @@ public class MenuTests
     [Fact]
     public void M1_PanelsSwitchWithButtonSound()
     {
-        string said = Start("Menu", "wait 0.02");
+        string said = Start("Menu");
         Assert.True(GameObject.Find("MainMenu") != null);
         Assert.True(GameObject.Find("SelectMenu") == null);
         said += Do("click GoToSelectMenu");

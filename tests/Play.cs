@@ -20,9 +20,9 @@ static class Play
         return Do(commands);
     }
 
-    /// <summary>Menu, then a hero chosen by its button ("X" for both), then the game scene's first frame.</summary>
+    /// <summary>Menu, then a hero chosen by its button ("X" for both): the game scene as it stands once loaded.</summary>
     public static string Hero(string choice) =>
-        choice == "X" ? Start("Menu", "press X", "wait 0.02") : Start("Menu", "click GoToSelectMenu", "click " + choice, "wait 0.02");
+        choice == "X" ? Start("Menu", "press X") : Start("Menu", "click GoToSelectMenu", "click " + choice);
 
     public static string Do(params string[] commands)
     {
