@@ -336,6 +336,7 @@ public class Amiya_Controller : MonoBehaviour
         }
         SetCharacterState("sit");
         AnimationPlaying = true;
+        PlayerRigibody.velocity = Vector3.zero;
     }
 
 
@@ -472,8 +473,8 @@ public class Amiya_Controller : MonoBehaviour
         Spine.TrackEntry trackEntry = skeletonAnimation.state.SetAnimation(0, animation, loop);
         trackEntry.TimeScale = timeScale;
         // Completion returns to idle and clears AnimationPlaying; this is how attack, hurt, drink
-        // and similar one-shot states end.
-        trackEntry.Complete += AnimationEntry_Complete;
+        // and similar one-shot states end. A looping clip completes every cycle, so it gets none.
+        if (!loop) { trackEntry.Complete += AnimationEntry_Complete; }
 
         currentAnimation = animation.name;//骨骼动画名
     }

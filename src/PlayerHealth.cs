@@ -50,7 +50,6 @@ public class PlayerHealth : MonoBehaviour
 
         sf.FlashScreen();
 
-        SoundManager.HitVoicePlay();
         
         health -= damage;
 

@@ -404,7 +404,7 @@ public class Skadi_Controller : MonoBehaviour
 
         SetCharacterState("sit");
         AnimationPlaying = true;
-
+        PlayerRigibody.velocity = Vector3.zero;
        
     }
 
@@ -556,9 +556,12 @@ public class Skadi_Controller : MonoBehaviour
 
         trackEntry.TimeScale = timeScale;
 
-        // Each new track entry gets its own Complete handler, so only the entry just started
-        // reports back.
-        trackEntry.Complete += AnimationEntry_Complete;
+        // Each new one-shot track entry gets its own Complete handler, so only the entry just
+        // started reports back. A looping clip completes every cycle, so it gets none.
+        if (!loop)
+        {
+            trackEntry.Complete += AnimationEntry_Complete;
+        }
 
         currentAnimation = animation.name;
     }
@@ -566,8 +569,8 @@ public class Skadi_Controller : MonoBehaviour
     private void AnimationEntry_Complete(TrackEntry trackEntry)
     {
 
-        // Completion of any clip returns to idle and clears the lock. This is also what ends hurt
-        // and roll.
+        // Completion of any one-shot clip returns to idle and clears the lock. This is also what
+        // ends hurt and roll.
         SetCharacterState("idle");
         AnimationPlaying = false;
 

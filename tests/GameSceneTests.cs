@@ -16,6 +16,9 @@ public class GameSceneTests
         Assert.InRange(Amiya.transform.position.x, 2.4f, 2.7f);
         Assert.Equal("run", Anim("Amiya"));
         Assert.Contains("sound Amiya_FootStep_Voice", said);
+        Spine.TrackEntry running = Amiya.skeletonAnimation.state.GetCurrent(0);
+        Do("wait 1");
+        Assert.Same(running, Amiya.skeletonAnimation.state.GetCurrent(0));
         Do("axis Horizontal -1", "wait 0.1");
         Assert.True(Amiya.transform.right.x < 0);
         Do("axis Horizontal 0", "wait 0.04");
@@ -29,6 +32,9 @@ public class GameSceneTests
         Hero("ChoicSkadi");
         Do("touch FixedJoystick -5.5 -3", "wait 0.2");
         Assert.Equal(5, Get<Rigidbody2D>("Skadi").velocity.x);
+        Spine.TrackEntry running = Get<Spine.Unity.SkeletonAnimation>("Skadi").state.GetCurrent(0);
+        Do("wait 1");
+        Assert.Same(running, Get<Spine.Unity.SkeletonAnimation>("Skadi").state.GetCurrent(0));
         Do("axis Horizontal -1");
         Assert.Equal(-5, Get<Rigidbody2D>("Skadi").velocity.x);
         Do("axis Horizontal 0", "release FixedJoystick -5.5 -3", "press Sit", "wait 0.1");
@@ -135,7 +141,7 @@ public class GameSceneTests
         Assert.Contains("sound Roll_Voice", said);
         Do("wait 0.7");
         Assert.Equal("idle", Anim("Amiya"));
-        Do("press Posture", "wait 1");
+        Do("press Posture", "wait 1.5");
         Assert.Equal("posture", Anim("Amiya"));
         Assert.True(Amiya.AnimationPlaying);
     }
