@@ -12,6 +12,7 @@ public class GameSceneTests
     public void G1_RunTurnsAndStops()
     {
         Hero("ChoicAmiya");
+        Egg(-10);
         string said = Do("axis Horizontal 1", "wait 0.5");
         Assert.InRange(Amiya.transform.position.x, 2.4f, 2.7f);
         Assert.Equal("run", Anim("Amiya"));
@@ -30,6 +31,7 @@ public class GameSceneTests
     public void G2_JoystickRunsKeyboardOverridesAndCancelsSit()
     {
         Hero("ChoicSkadi");
+        Egg(-10);
         Do("touch FixedJoystick -5.5 -3", "wait 0.2");
         Assert.Equal(5, Get<Rigidbody2D>("Skadi").velocity.x);
         Spine.TrackEntry running = Get<Spine.Unity.SkeletonAnimation>("Skadi").state.GetCurrent(0);
