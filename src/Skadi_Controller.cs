@@ -405,6 +405,7 @@ public class Skadi_Controller : MonoBehaviour
         SetCharacterState("sit");
         AnimationPlaying = true;
         PlayerRigibody.velocity = Vector3.zero;
+
        
     }
 
